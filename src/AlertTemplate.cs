@@ -167,8 +167,7 @@ namespace ElneNor.Shared.Models
             this.EmailSubject = poService?.DefaultEmailSubject;
             this.TextSubject = poService?.DefaultTextSubject;
             this.TextMessage = poService?.DefaultTextMessage;
-            // UseCode is set to the brief-message code here, not the custom-template code.
-            this.UseCode = AlertTemplate.TYPE_SendBriefMessage_UseCode;
+            this.UseCode = AlertTemplate.TYPE_SendTemplateNoParametesrUseCode;
         }
 
         /// <summary>
