@@ -236,9 +236,9 @@ namespace ElneNor.Shared.Models
             {
                 sNewStr = psStingWithParms.Replace(SUBJECT_PARM_DateMonth_DD, sSLMonthDD)
                                           .Replace(SUBJECT_PARM_DateMon_DD, sSlMonDD)
+                                          .Replace(SUBJECT_PARM_DateMM_DD_YY_Slash, sSlMM_DD_YY_Slash)
                                           .Replace(SUBJECT_PARM_DateMM_DD, sSlMM_DD)
-                                          .Replace(SUBJECT_PARM_DateMM_DD_YY_Dash, sSlMM_DD_YY_Dash)
-                                          .Replace(SUBJECT_PARM_DateMM_DD_YY_Slash, sSlMM_DD_YY_Slash);
+                                          .Replace(SUBJECT_PARM_DateMM_DD_YY_Dash, sSlMM_DD_YY_Dash);
 
                 if (psAuthor != null)
                 {
