@@ -44,7 +44,7 @@ namespace ElneNor.Shared.Models.Tests
             SlEventWebhookGeneric oGeneric = JsonSerializer.Deserialize<SlEventWebhookGeneric>(
                 """{"Type":"Complaint","FblType":"abuse","Address":"bob@x.com","DateTime":"2026-12-02T08:00:00Z"}""", oWebOptions);
             SlWebhookUnsubscribe oUnsubscribe = JsonSerializer.Deserialize<SlWebhookUnsubscribe>(
-                """{"TrackingType":"Unsubscribe","Type":"Tracking","ClientIp":"192.0.2.1","DateTime":"2026-12-03T09:00:00Z","Address":"cy@x.com","ServerId":42,"Data":{"Meta":null,"Tags":null}}""", oWebOptions);
+                """{"TrackingType":"Unsubscribe","Type":"Tracking","DateTime":"2026-12-03T09:00:00Z","Address":"cy@x.com","ServerId":42,"Data":{"Meta":null,"Tags":null}}""", oWebOptions);
 
             Assert.Equal(new DateTime(2026, 12, 2, 8, 0, 0, DateTimeKind.Utc), oComplaint.DateTime);
             Assert.Null(oGeneric.FailureType);
