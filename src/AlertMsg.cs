@@ -783,6 +783,7 @@ namespace ElneNor.Shared.Models
             AlertType = "Send Brief Message";
             AlertUseCode = "BriefMessage";
             EditorHeight = sEDITOR_HEIGHT_SHORT_MESSAGE_UPDATE;
+            TemplateId = 0;
             TemplateName = string.Empty;
             LiDistributionList = new List<WebBulkRecipient>();
             LiAttachments = new List<FieldAndValue>();

@@ -191,7 +191,7 @@ namespace ElneNor.Shared.Models.Tests
         {
             AlertMsg oAlert = new AlertMsg
             {
-                ServiceId = 3, ServiceName = "Growth", AuthorName = "Ann", TemplateName = "Weekly Digest",
+                ServiceId = 3, ServiceName = "Growth", AuthorName = "Ann", TemplateId = 5, TemplateName = "Weekly Digest",
                 AlertDestTable = AlertTemplate.DEST_TABLE_Trade, IsUserSendingText = false
             };
             oAlert.AddAttachment(Files("a.pdf"));
