@@ -129,10 +129,8 @@ namespace ElneNor.Shared.Models
             this.EmailSubject = string.IsNullOrWhiteSpace(poService?.DefaultEmailSubject)
                            ? "Update for " + SUBJECT_PARM_DateMonth_DD : poService?.DefaultEmailSubject;
 
-            // A non-blank DefaultTextSubject makes the service name the subject, not the
-            // configured subject text.
             this.TextSubject = !string.IsNullOrWhiteSpace(poService?.DefaultTextSubject)
-                ? poService?.ServiceName : "New Update";
+                ? poService?.DefaultTextSubject : "New Update";
             if (string.IsNullOrWhiteSpace(poService.DefaultTextMessage))
             {
                 // Falls back to the service name when no author name is set.

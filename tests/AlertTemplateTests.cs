@@ -39,7 +39,7 @@ namespace ElneNor.Shared.Models.Tests
             Assert.Equal(AlertTemplate.TYPE_SendBriefMessage_UseCode, oTemplate.UseCode);
             Assert.Equal(3, oTemplate.OwnerId);
             Assert.Equal("Growth news @DateMM_DD", oTemplate.EmailSubject);
-            Assert.Equal("Growth", oTemplate.TextSubject);
+            Assert.Equal("Growth text", oTemplate.TextSubject);
             Assert.Equal("New trade posted.", oTemplate.TextMessage);
         }
 
@@ -53,7 +53,7 @@ namespace ElneNor.Shared.Models.Tests
             oTemplate.SetShortMessageProperties(oService);
 
             Assert.Equal("New Alert for @DateMonth_DD", oTemplate.EmailSubject);
-            Assert.Equal("Growth", oTemplate.TextSubject);
+            Assert.Equal("New Alert for @DateMonth_DD", oTemplate.TextSubject);
             Assert.Equal("Hi, it's Ann. I've sent a new Alert for Growth.  Please check your email for details.", oTemplate.TextMessage);
         }
         //#endregion
