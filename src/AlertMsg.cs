@@ -727,9 +727,9 @@ namespace ElneNor.Shared.Models
             get
             {
                 bool bResult = false;
-                // The value 2147483646 (int.MaxValue - 1) counts like no template. Both conditions
-                // must hold: no usable id and a blank TemplateName.
-                if ((TemplateId ?? 0) <= 0 || (TemplateId ?? 0) == 2147483646)
+                // The brief-message template id counts like no template. Both conditions must hold:
+                // no usable id and a blank TemplateName.
+                if ((TemplateId ?? 0) <= 0 || (TemplateId ?? 0) == AlertTemplate.TYPE_SendBriefMessage_Id)
                 {
                     //  No template identified or Brief message
                     if (string.IsNullOrWhiteSpace(TemplateName))

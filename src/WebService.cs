@@ -140,7 +140,7 @@ namespace ElneNor.Shared.Models
             if (LiAlertTemplates != null && LiAlertTemplates.Count > 0)
             {
                 //  SocketLabs Templates removing "n/a" type Templates
-                LiResults = LiAlertTemplates.Where(i => i.TemplateName != null && i.Id != 2147483645).Select(i => i.TemplateName).Distinct().ToList<string>();
+                LiResults = LiAlertTemplates.Where(i => i.TemplateName != null && i.Id != AlertTemplate.TYPE_SendTemplateNoParameters_Id).Select(i => i.TemplateName).Distinct().ToList<string>();
 
                 //  Return an empty list
                 if (LiResults == null) { LiResults = new List<string>(); }
