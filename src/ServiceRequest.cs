@@ -48,7 +48,7 @@ namespace ElneNor.Shared.Models
             {
                 if (!string.IsNullOrWhiteSpace(psSymbol) && LiTradeSymbols != null && LiTradeSymbols.Count > 0)
                 {
-                    selItem = LiTradeSymbols.FirstOrDefault(i => i.Symbol?.ToUpper() == psSymbol.ToString().Trim().ToUpper());
+                    selItem = LiTradeSymbols.FirstOrDefault(i => i.Symbol?.ToUpper() == psSymbol.Trim().ToUpper());
                 }
             }
             catch(Exception ex)

@@ -100,7 +100,7 @@ namespace ElneNor.Shared.Models
             if (liResults != null)
             {
                 //  Retrieve all the selected recipients
-                List<WebBulkRecipient>? LiTemp = liResults.FindAll(i => i.IsSelected == true).ToList();
+                List<WebBulkRecipient>? LiTemp = liResults.FindAll(i => i.IsSelected == true);
                 if (LiTemp != null && LiTemp.Count > 0)
                 {
                     foreach (var loopItem in LiTemp)

@@ -83,8 +83,7 @@ namespace ElneNor.Shared.Models
             }
             set
             {
-                bool value2 = value;
-                this.Default = value2;
+                this.Default = value;
             }
         }
     }
