@@ -342,9 +342,9 @@ namespace ElneNor.Shared.Models
 
                     // Matching is on Value, the file name, so uploading the same name again is
                     // ignored instead of duplicated.
-                    var exist = LiAttachments.FindIndex(i => i.Value == sKey);
+                    var iFindIndex = LiAttachments.FindIndex(i => i.Value == sKey);
                     FieldAndValue? selItem = null;
-                    if(exist < 0)
+                    if(iFindIndex < 0)
                     {
                         //#region Create new FileAndValue
                         iHighId++;

@@ -134,8 +134,8 @@ namespace ElneNor.Shared.Models
             if (string.IsNullOrWhiteSpace(poService.DefaultTextMessage))
             {
                 // Falls back to the service name when no author name is set.
-                string s = string.IsNullOrWhiteSpace(poService?.AuthorName) ? poService?.ServiceName : poService?.AuthorName;
-                this.TextMessage = "Hi, it's " + s + ".  A notification was just sent. Please check your email for details.";
+                string sSenderName = string.IsNullOrWhiteSpace(poService?.AuthorName) ? poService?.ServiceName : poService?.AuthorName;
+                this.TextMessage = "Hi, it's " + sSenderName + ".  A notification was just sent. Please check your email for details.";
             }
             else
             {
@@ -189,12 +189,12 @@ namespace ElneNor.Shared.Models
                 }
                 else
                 {
-                    foreach (FieldAndValue x in LiTemplateData)
+                    foreach (FieldAndValue loopField in LiTemplateData)
                     {
                         iCount++;
                         // Ids are overwritten on every call, so any earlier Ids are lost; e.g.
                         // three fields get 1, 2, 3.
-                        x.Id = iCount;
+                        loopField.Id = iCount;
                     }
                     AlertTemplateDataList ato = new AlertTemplateDataList
                     {
