@@ -22,7 +22,7 @@ namespace ElneNor.Shared.Models.Tests
             };
         }
 
-        //#region Job 6: attachments
+        //#region Attachments
         [Fact]
         public void AddAndRemoveAttachment_NumbersFilesAndRenumbersAfterRemoval()
         {
@@ -70,7 +70,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 7: trade symbol in the alert's fields
+        //#region Trade symbol in the alert's fields
         [Fact]
         public void GetAndSetTradeSymbol_ReadAndWriteTheFields()
         {
@@ -107,7 +107,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 8: email merge data
+        //#region Email merge data
         [Fact]
         public void EmailMergeData_AddsItemsAndResets()
         {
@@ -126,7 +126,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 9: test, resend and view-subscribers rules
+        //#region Test, resend and view-subscribers rules
         private static AlertMsg AlertWithTwoOfThreeSelected(string psUseCode, int? piTestOrResendAlertInd)
         {
             return new AlertMsg
@@ -185,7 +185,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 10: alert mode
+        //#region Alert mode
         [Fact]
         public void ClearServiceProperties_ReturnsToBriefMessageMode()
         {

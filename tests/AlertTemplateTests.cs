@@ -6,7 +6,7 @@ namespace ElneNor.Shared.Models.Tests
 {
     public class AlertTemplateTests
     {
-        //#region Job 1: brief-message template from plain values
+        //#region Brief-message template from plain values
         [Fact]
         public void SetTextOnlyProperties_FillsBriefMessageTemplate()
         {
@@ -23,7 +23,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 2: short-message template from a service's defaults
+        //#region Short-message template from a service's defaults
         [Fact]
         public void SetShortMessageProperties_TakesServiceSubjectsAndMessage()
         {
@@ -58,7 +58,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 3: custom delivery-service template
+        //#region Custom delivery-service template
         [Fact]
         public void SetCustomTemplateProperties_SetsCustomTemplateTypeAndUseCode()
         {
@@ -89,7 +89,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 4: fill-in fields stored as JSON
+        //#region Fill-in fields stored as JSON
         [Fact]
         public void SetTemplateData_RenumbersFieldsAndStoresJson()
         {
@@ -139,7 +139,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 5: date, author and symbol tokens
+        //#region Date, author and symbol tokens
         [Fact]
         public void ReplaceParameters_FillsSlashDatesBeforeShortDate()
         {

@@ -18,7 +18,7 @@ namespace ElneNor.Shared.Models.Tests
              "Data":{"Meta":[{"Key":"ServiceId","Value":"7"}],"Tags":["alert"]}}
             """;
 
-        //#region Job 16: webhook events and how they are sorted
+        //#region Webhook events and how they are sorted
         [Fact]
         public void FailureEvent_ReadsAndSortsAsRemoval()
         {
@@ -70,7 +70,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 17: marketing lists and templates
+        //#region Marketing lists and templates
         [Fact]
         public void MarketingApiJson_ReadsListsContactsAndTemplates()
         {

@@ -6,7 +6,7 @@ namespace ElneNor.Shared.Models.Tests
 {
     public class ListItemTests
     {
-        //#region Job 13: trade symbol for a user's request
+        //#region Trade symbol for a user's request
         [Fact]
         public void GetSymbol_MatchesTrimmedSymbolIgnoringCase()
         {
@@ -24,7 +24,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 14: type of a fill-in field
+        //#region Type of a fill-in field
         [Theory]
         [InlineData(FieldAndValue.TypeInt, typeof(int))]
         [InlineData(FieldAndValue.TypeBool, typeof(bool))]
@@ -36,7 +36,7 @@ namespace ElneNor.Shared.Models.Tests
         }
         //#endregion
 
-        //#region Job 15: display text of list items
+        //#region Display text of list items
         [Fact]
         public void DisplayTexts_ShowTheItemsValues()
         {

@@ -5,7 +5,7 @@ namespace ElneNor.Shared.Models.Tests
 {
     public class WebBulkRecipientTests
     {
-        //#region Job 11: check and select recipients
+        //#region Check and select recipients
         [Fact]
         public void SelectAllAndClearSelected_ChangeTheListInPlace()
         {

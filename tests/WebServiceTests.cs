@@ -5,7 +5,7 @@ namespace ElneNor.Shared.Models.Tests
 {
     public class WebServiceTests
     {
-        //#region Job 12: export names and template names
+        //#region Export names and template names
         [Fact]
         public void ExportNames_UseServiceIdListTypeAndUnderscoredName()
         {
