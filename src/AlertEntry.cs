@@ -65,6 +65,6 @@ namespace ElneNor.Shared.Models
         /// SL - User Message of the response of the message
         /// </summary>
         public string response_user_message { get; set; }
-        //#region
+        //#endregion
     }
 }
